@@ -168,9 +168,12 @@ namespace CreateStartupFile
             {
                 // save
                 shortcut.Save();
-                // The COM shortcut object is released only after Save succeeds; if Save throws,
+                // A COM shortcut object is released only after Save succeeds; if Save throws,
                 // the exception is returned and the object is left for the runtime to release.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(shortcut);  // これがないと、二度と作成できなくなる
+                if (System.Runtime.InteropServices.Marshal.IsComObject(shortcut))
+                {
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(shortcut);  // これがないと、二度と作成できなくなる
+                }
             }
             catch (Exception ex)
             {
