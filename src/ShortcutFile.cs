@@ -125,7 +125,7 @@ namespace CreateStartupFile
         {
             string startupAppShortcutFilePath;
             string startUpDir = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
-            string startupShortcutUrl = startUpDir + Path.DirectorySeparatorChar + shortcutFileName + ".lnk";
+            string startupShortcutUrl = CreateStartupShortcutFileFullPath(shortcutFileName);
 
             // With forceCreate false an existing shortcut is kept and the call counts as success;
             // with true it is overwritten.
@@ -146,8 +146,8 @@ namespace CreateStartupFile
                 return ex;  // 起動時実行ファイルの、ショートカットファイルを作成できない場合
             }
 
-            // The target always ends in ".exe", even when the caller gave a name without it.
-            if (!executableName.EndsWith(".exe"))
+            // The target always ends in ".exe" (in any letter case), even when the caller gave a name without it.
+            if (!executableName.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
             {
                 executableName += ".exe";
             }
