@@ -28,6 +28,10 @@ namespace CreateStartupFile
 
             info.FilePath = shortcut.FullName;
             info.LinkPath = shortcut.TargetPath;
+            if (System.Runtime.InteropServices.Marshal.IsComObject(shortcut))
+            {
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(shortcut);  // これがないと、二度と作成できなくなる
+            }
 
             // Returns a copy with the same two string fields.
             return (ShortcutFileInfo)info.Clone();
@@ -168,16 +172,18 @@ namespace CreateStartupFile
             {
                 // save
                 shortcut.Save();
-                // A COM shortcut object is released only after Save succeeds; if Save throws,
-                // the exception is returned and the object is left for the runtime to release.
-                if (System.Runtime.InteropServices.Marshal.IsComObject(shortcut))
-                {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(shortcut);  // これがないと、二度と作成できなくなる
-                }
             }
             catch (Exception ex)
             {
                 return ex;
+            }
+            finally
+            {
+                // A COM shortcut object is released whether Save succeeds or throws.
+                if (System.Runtime.InteropServices.Marshal.IsComObject(shortcut))
+                {
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(shortcut);  // これがないと、二度と作成できなくなる
+                }
             }
 
             return null;
