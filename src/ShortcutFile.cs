@@ -128,7 +128,6 @@ namespace CreateStartupFile
             bool forceCreate)
         {
             string startupAppShortcutFilePath;
-            string startUpDir = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
             string startupShortcutUrl = CreateStartupShortcutFileFullPath(shortcutFileName);
 
             // With forceCreate false an existing shortcut is kept and the call counts as success;
