@@ -128,11 +128,11 @@ namespace CreateStartupFile
             bool forceCreate)
         {
             string startupAppShortcutFilePath;
-            string startupShortcutUrl = CreateStartupShortcutFileFullPath(shortcutFileName);
+            string startupShortcutFilePath = CreateStartupShortcutFileFullPath(shortcutFileName);
 
             // With forceCreate false an existing shortcut is kept and the call counts as success;
             // with true it is overwritten.
-            if (File.Exists(startupShortcutUrl) && !forceCreate)
+            if (File.Exists(startupShortcutFilePath) && !forceCreate)
             {
                 // すでに起動時実行ファイルが登録されている場合
                 return null;
