@@ -128,15 +128,6 @@ namespace CreateStartupFile
             bool forceCreate)
         {
             string startupAppShortcutFilePath;
-            string startupShortcutFilePath = CreateStartupShortcutFileFullPath(shortcutFileName);
-
-            // With forceCreate false an existing shortcut is kept and the call counts as success;
-            // with true it is overwritten.
-            if (File.Exists(startupShortcutFilePath) && !forceCreate)
-            {
-                // すでに起動時実行ファイルが登録されている場合
-                return null;
-            }
 
             try
             {
@@ -147,6 +138,14 @@ namespace CreateStartupFile
             catch (Exception ex)
             {
                 return ex;  // 起動時実行ファイルの、ショートカットファイルを作成できない場合
+            }
+
+            // With forceCreate false an existing shortcut is kept and the call counts as success;
+            // with true it is overwritten.
+            if (File.Exists(startupAppShortcutFilePath) && !forceCreate)
+            {
+                // すでに起動時実行ファイルが登録されている場合
+                return null;
             }
 
             // The target always ends in ".exe" (in any letter case), even when the caller gave a name without it.
